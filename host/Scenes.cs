@@ -193,12 +193,12 @@ public static class Scenes
         game.text2 = Label("text2", labels, 240);
         game.text3 = Label("text3", labels, 180);
         game.text4 = Label("text4", labels, 120);
-        foreach (UILabel label in new[] { game.text, game.text2 })
+        game.text.color = game.text2.color = Color.black;
+        foreach (var (label, color) in new[] { (game.text, Color.black), (game.text2, new Color(0.48f, 0.87f, 0.004f, 1)) })
         {
-            label.color = Color.black;
             LabelColoreChange blink = label.gameObject.AddComponent<LabelColoreChange>();
             blink.uilabelcolore = label;
-            blink.newColor = label.color;
+            blink.newColor = color; // the count's green, as TextSetUp sets it
             blink.blinktime = 3;
         }
         game.easyTips = new[] { "Tip: tap once to turn the hand." };

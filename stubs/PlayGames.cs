@@ -1,6 +1,6 @@
 // Stand-in for Google Play Games as the engine's Social platform: sign-in always succeeds with no
-// account, reported scores are kept in memory (the best of each leaderboard), and the board is
-// printed instead of shown.
+// account, reported scores are kept in memory for the run (the best of each leaderboard), and the
+// board is printed instead of shown.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -21,7 +21,6 @@ namespace GooglePlayGames
             }
         }
 
-        static readonly PlayGamesPlatform platform = new PlayGamesPlatform();
         readonly LocalUser user = new LocalUser();
         readonly Dictionary<string, long> best = new Dictionary<string, long>();
 
@@ -30,8 +29,8 @@ namespace GooglePlayGames
 
         public static PlayGamesPlatform Activate()
         {
-            Social.Active = platform;
-            return platform;
+            if (!(Social.Active is PlayGamesPlatform)) Social.Active = new PlayGamesPlatform();
+            return (PlayGamesPlatform)Social.Active;
         }
 
         public void SignOut()
