@@ -40,7 +40,7 @@ public static class Host
                 return "";
             case "click":
                 string name = string.Join(" ", words.Skip(1));
-                UIButton button = Engine.Active<UIButton>().FirstOrDefault(b => b.name == name);
+                UIButton button = Engine.Active<UIButton>().FirstOrDefault(b => Shown(b) && b.name == name);
                 if (button == null) return "no active button " + name + "\n";
                 Engine.Call(button.onClick);
                 return "";

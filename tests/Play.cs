@@ -34,6 +34,8 @@ static class Play
         return printed.ToString();
     }
 
+    public static string Dialog() => System.Text.RegularExpressions.Regex.Match(Do("look"), @"label DialogText \[\w+\]: (.*)").Groups[1].Value;
+
     public static void ToMenu() => Do("wait 3.5");
 
     public static void ToGame()
