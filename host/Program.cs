@@ -53,7 +53,7 @@ public static class Host
         }
     }
 
-    /// <summary>Active, and not inside a closed window (scaled to nothing).</summary>
+    /// <summary>Not inside a closed window (one scaled to nothing).</summary>
     static bool Shown(Component c)
     {
         for (Transform t = c.transform; t != null; t = t.parent)

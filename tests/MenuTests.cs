@@ -3,7 +3,6 @@ using Xunit;
 
 public class MenuTests
 {
-    static string Look() => Play.Do("look");
 
     [Fact]
     public void StartGameLoadsTheGameSceneWithTheClickSound()
@@ -23,17 +22,17 @@ public class MenuTests
         Play.ToMenu();
         Play.Do("click besttext");
         Play.Do("wait 0.3");
-        Assert.Contains("label textfield [ffffff]: [000000]No score yet.[-]\n", Look());
-        Assert.Contains("window: besttext\n", Look());
+        Assert.Contains("label textfield [ffffff]: [000000]No score yet.[-]\n", Play.Look());
+        Assert.Contains("window: besttext\n", Play.Look());
         Assert.True(WinDoOpen.instOpen.transform.localScale.x > 800);
         Play.Do("click exitInapp");
         Play.Do("wait 0.3");
-        Assert.DoesNotContain("window:", Look());
+        Assert.DoesNotContain("window:", Play.Look());
         foreach (string panel in new[] { "misc", "credits" })
         {
             Play.Do("click " + panel);
             Play.Do("wait 0.3");
-            Assert.Contains("window: " + panel + "\nbuttons", Look());
+            Assert.Contains("window: " + panel + "\nbuttons", Play.Look());
         }
     }
 
@@ -65,13 +64,13 @@ public class MenuTests
         Play.Boot();
         Play.ToMenu();
         Assert.Contains("NullReferenceException", Play.Printed(() => Play.Do("click logout")));
-        Assert.Contains("sprite logoutDialog: logout_dialog", Look());
+        Assert.Contains("sprite logoutDialog: logout_dialog", Play.Look());
         Play.Do("click logoutOK");
         Play.Do("click Leaderboard");
         Assert.Contains("[Play Games] signed out", Play.Printed(() => Play.Do("click logout")));
-        Assert.Contains("logoutOK", Look());
+        Assert.Contains("logoutOK", Play.Look());
         Play.Do("click logoutOK");
-        Assert.DoesNotContain("logoutDialog", Look());
+        Assert.DoesNotContain("logoutDialog", Play.Look());
         Assert.Contains("signed in", Play.Printed(() => Play.Do("click Leaderboard")));
     }
 
@@ -98,7 +97,7 @@ public class MenuTests
         Play.Do("wait 1.1");
         Assert.Equal("There was an error while trying to remove ads.", Play.Dialog());
         Play.Do("click Dialog");
-        Assert.DoesNotContain("DialogText", Look());
+        Assert.DoesNotContain("DialogText", Play.Look());
         Assert.True(AppStore.AdsAllowed());
     }
 
@@ -150,7 +149,7 @@ public class MenuTests
         Play.ToMenu();
         Play.Do("click besttext");
         Play.Do("wait 0.3");
-        Assert.Contains("label textfield [ffffff]: " + typed + "\n", Look());
+        Assert.Contains("label textfield [ffffff]: " + typed + "\n", Play.Look());
         Assert.False(AppStore.AdsAllowed());
         Play.Do("click StartGame");
         Play.Do("wait 0.1");
@@ -166,7 +165,7 @@ public class MenuTests
         Play.Do("wait 0.5");
         Assert.Equal(volume + 0.3f, SoundManager.instanc.sfx_ambient.volume, 2);
         Play.Do("wait 2");
-        Assert.Contains("ambient 1.00", Look());
+        Assert.Contains("ambient 1.00", Play.Look());
     }
 }
 

@@ -34,13 +34,14 @@ static class Play
         return printed.ToString();
     }
 
-    public static string Dialog() => System.Text.RegularExpressions.Regex.Match(Do("look"), @"label DialogText \[\w+\]: (.*)").Groups[1].Value;
+    public static string Look() => Do("look");
+    public static string Dialog() => System.Text.RegularExpressions.Regex.Match(Look(), @"label DialogText \[\w+\]: (.*)").Groups[1].Value;
 
     public static void ToMenu() => Do("wait 3.5");
 
     public static void ToGame()
     {
-        Do("wait 3.5");
+        ToMenu();
         Do("click StartGame");
         Do("wait 0.1");
     }

@@ -5,7 +5,6 @@ using Xunit;
 public class RoundTests
 {
     static GameManager Game => Play.Game;
-    static string Look() => Play.Do("look");
 
     static void Frames(float seconds, Func<bool> until)
     {
@@ -17,15 +16,15 @@ public class RoundTests
     {
         Play.Boot();
         Play.ToGame();
-        Assert.Contains("sprite TutorialImage: granny_tut_01", Look());
+        Assert.Contains("sprite TutorialImage: granny_tut_01", Play.Look());
         float y = Game.grannyHand.transform.position.y;
         Play.Do("wait 1");
         Assert.Equal(y, Game.grannyHand.transform.position.y);
         Play.Do("click TutorialImage");
-        Assert.Contains("sprite TutorialImage: granny_tut_02", Look());
+        Assert.Contains("sprite TutorialImage: granny_tut_02", Play.Look());
         Play.Do("click TutorialImage");
         Play.Do("click TutorialImage");
-        Assert.Contains("buttons: pause\n", Look());
+        Assert.Contains("buttons: pause\n", Play.Look());
 
         Play.Do("wait 0.5");
         float x = Game.grannyHand.transform.position.x;
@@ -84,7 +83,7 @@ public class RoundTests
         Play.Boot(1);
         Play.ToGame();
         int green = Play.Green();
-        Assert.Contains(Game.button[green].name + "=key_green", Look());
+        Assert.Contains(Game.button[green].name + "=key_green", Play.Look());
         float limit = MovingSide.inst.angleLeft_limit;
         Play.PressKey(true);
         Assert.Equal("D_", Game.text.text);
@@ -106,14 +105,14 @@ public class RoundTests
         Play.PressKey(false);
         Assert.Equal(1, Game.error_count);
         Assert.Matches(@"^\[ff0000\].\[-\]_$", Game.text.text);
-        Assert.Contains(Game.button[aimed].name + "=key_red", Look());
+        Assert.Contains(Game.button[aimed].name + "=key_red", Play.Look());
         Assert.Equal(Color.red, Game.text.color);
         Assert.Equal(Color.red, Game.text2.color);
         Assert.Contains(SoundManager.instanc.sfx_fails, s => s.isPlaying);
         Assert.NotEqual(camera, Game.MainCamera.transform.position);
         Play.Do("wait 1");
         Assert.Equal(Color.black, Game.text.color);
-        Assert.DoesNotContain("key_red", Look());
+        Assert.DoesNotContain("key_red", Play.Look());
         Play.PressKey(true);
         Assert.Equal(0, Game.error_count);
     }
@@ -142,7 +141,7 @@ public class RoundTests
         Assert.Contains("[Chartboost] interstitial ad at Game Over", printed);
         Assert.False(SoundManager.instanc.sfx_wind.isPlaying);
         Frames(5, () => Game.gameOverButtonIsActive);
-        Assert.Contains("buttons: replay home sharefacebook adremove endreadtext\n", Look());
+        Assert.Contains("buttons: replay home sharefacebook adremove endreadtext\n", Play.Look());
         Play.Do("click home");
         Play.Do("wait 0.1");
         Assert.Contains("YOUR_LEADERBOARD_ID: 1", Play.Printed(() => Play.Do("click Leaderboard")));
@@ -186,7 +185,7 @@ public class RoundTests
         Play.Do("click replay");
         Play.Do("wait 0.1");
         Assert.Equal("_", Game.text.text);
-        Assert.Contains("buttons: pause\n", Look());
+        Assert.Contains("buttons: pause\n", Play.Look());
     }
 
     [Fact]
@@ -196,14 +195,14 @@ public class RoundTests
         Play.ToGame();
         for (int i = 0; i < 3; i++) Play.Do("click TutorialImage");
         Play.Do("click pause");
-        Assert.Contains("buttons: resume replay home\n", Look());
+        Assert.Contains("buttons: resume replay home\n", Play.Look());
         Play.Do("click resume");
         Play.PressKey(true);
         Play.PressKey(true);
         Play.PressKey(true);
 
         Play.Do("click pause");
-        Assert.Contains("buttons: resume replay home endreadtext\n", Look());
+        Assert.Contains("buttons: resume replay home endreadtext\n", Play.Look());
         Assert.False(Game.touchInput.activeSelf);
         Vector3 hand = Game.grannyHand.transform.position;
         Play.Do("wait 1");
@@ -225,11 +224,11 @@ public class RoundTests
         Play.Do("click pause");
         Play.Do("click endreadtext");
         Play.Do("wait 0.3");
-        Assert.Contains("label read_text [ffffff]: [000000]D[-]\nsprite", Look());
-        Assert.Contains("window: endreadtext", Look());
+        Assert.Contains("label read_text [ffffff]: [000000]D[-]\nsprite", Play.Look());
+        Assert.Contains("window: endreadtext", Play.Look());
         Play.Do("click close");
         Play.Do("wait 0.3");
-        Assert.DoesNotContain("window:", Look());
+        Assert.DoesNotContain("window:", Play.Look());
     }
 
     [Fact]
@@ -242,7 +241,7 @@ public class RoundTests
         string printed = Play.Printed(() => { Play.Do("click home"); Play.Do("wait 0.1"); });
         Assert.Contains("[Chartboost] interstitial ad at Main Menu", printed);
         Assert.Equal("StartMenu", Engine.scene);
-        Assert.Contains("wind 0.00", Look());
+        Assert.Contains("wind 0.00", Play.Look());
     }
 
     [Fact]
@@ -252,9 +251,9 @@ public class RoundTests
         Play.ToGame();
         Play.LoseRound();
         Play.Do("click adremove");
-        Assert.Contains("label DialogText [ffffff]: Connectiong to Google Play store.", Look());
+        Assert.Contains("label DialogText [ffffff]: Connectiong to Google Play store.", Play.Look());
         Play.Do("wait 1.1");
-        Assert.Contains("label DialogText [ffffff]: There was an error while trying to remove ads.", Look());
+        Assert.Contains("label DialogText [ffffff]: There was an error while trying to remove ads.", Play.Look());
         Assert.True(AppStore.AdsAllowed());
     }
 }
