@@ -124,8 +124,9 @@ public static class Scenes
     static GameObject KeyHit(string name, GameObject parent)
     {
         GameObject o = Make(name, parent);
-        o.AddComponent<keyHit>().keyName = name;
-        Clickable(o, o.GetComponent<keyHit>().ProcesClick);
+        keyHit hit = o.AddComponent<keyHit>();
+        hit.keyName = name;
+        Clickable(o, hit.ProcesClick);
         return o;
     }
 
