@@ -29,7 +29,7 @@ public static class Host
                 Engine.Run(Number(1, 1));
                 return "";
             case "tap":
-                Input.MouseUp(0, new Vector3(Number(1, Screen.width / 2f), Number(2, Screen.height / 2f), 0));
+                Input.Tap(new Vector3(Number(1, Screen.width / 2f), Number(2, Screen.height / 2f), 0));
                 Engine.Frame();
                 return "";
             case "space":

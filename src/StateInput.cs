@@ -24,8 +24,9 @@ public class StateInput : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// Left-button release counts as a click, right-button release as a move.
-		if(Input.GetMouseButtonUp(0))
+		// Left-button release counts as a click, right-button release as a move. A touch device
+		// also reports a finger's lift as a left release; the touch path below handles that one.
+		if(Input.GetMouseButtonUp(0) && Input.touchCount == 0)
 		{
 			// Direction and DrawRay only draw in the scene view; the ray actually cast comes from
 			// the camera.

@@ -232,23 +232,31 @@ namespace UnityEngine
         public Vector3 position;
     }
 
-    /// <summary>What the current frame reads; the host feeds it (Press, Release, MouseUp) before a frame.</summary>
+    /// <summary>What the current frame reads; the host feeds it (Press, Release, Tap) before a frame.</summary>
     public static class Input
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         static readonly HashSet<int> mouseUp = new HashSet<int>();
+        static Touch[] touched = new Touch[0];
 
         public static Vector3 mousePosition { get; private set; }
-        public static int touchCount => 0;
-        public static Touch[] touches => new Touch[0];
+        public static int touchCount => touched.Length;
+        public static Touch[] touches => touched;
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
         public static bool GetMouseButtonUp(int button) => mouseUp.Contains(button);
 
         public static void Press(KeyCode key) => down.Add(key);
         public static void Release(KeyCode key) => up.Add(key);
-        public static void MouseUp(int button, Vector3 at) { mouseUp.Add(button); mousePosition = at; }
-        internal static void EndFrame() { down.Clear(); up.Clear(); mouseUp.Clear(); }
+        /// <summary>A finger lifted at a point: its touch ends, and the device, simulating the mouse with
+        /// touches as it does by default, reports a left mouse release there too.</summary>
+        public static void Tap(Vector3 at)
+        {
+            touched = new[] { new Touch { phase = TouchPhase.Ended, position = at } };
+            mouseUp.Add(0);
+            mousePosition = at;
+        }
+        internal static void EndFrame() { down.Clear(); up.Clear(); mouseUp.Clear(); touched = new Touch[0]; }
     }
 
     public static class Time

@@ -60,6 +60,14 @@ public class RoundTests
         Assert.Equal(-Math.Sign(before), Math.Sign(Step()));
         Assert.NotEqual(180f, MovingSide.inst.transform.eulerAngles.z);
 
+        // A finger's lift is also a mouse release, yet the tap acts once: after one key it speeds
+        // the falling hand by the charge, 1.017, once.
+        Play.PressKey(true);
+        float y = hand.position.y, fall = 0;
+        for (; fall > -2.5f || y > 100; y = hand.position.y) { Play.Do("wait 0.0167"); fall = hand.position.y - y; }
+        Play.Do("tap");
+        Assert.Equal(fall * 1.017f, hand.position.y - y, 0.03f);
+
         float lowest = 0, wind = 0, minX = 0, maxX = 0;
         for (int i = 0; i < 60 * 8; i++)
         {
