@@ -45,8 +45,8 @@ public class Klick : MonoBehaviour
                 // Going down, the key's y changes by a quarter of (previous hand y minus current
                 // hand y). For example, a difference of 8 moves the key by 2.
                 key[indexLocal].transform.position = new Vector3(key[indexLocal].transform.position.x, key[indexLocal].transform.position.y + ((startPozOfHand[indexLocal] - lastPoz[indexLocal])/ 4), key[indexLocal].transform.position.z);
-                // Reaching -230 arms the press and switches to the return phase.
-                if (key[indexLocal].transform.position.y <= -230)
+                // Reaching -270 arms the press and switches to the return phase.
+                if (key[indexLocal].transform.position.y <= -270)
                 {
                    Debug.Log("Start");
                     clicks[indexLocal] = true;
@@ -98,13 +98,14 @@ public class Klick : MonoBehaviour
     }
 
     /// <summary>
-    /// This is ignored while that key is moving, so a repeat call can't reset its hand reference
+    /// This is ignored while a key is moving, so a repeat call can't reset its hand reference
     /// mid-stroke.
     /// </summary>
     public void KlikButton(int pozkey, float startPozOfHandInput)
     {
-        if (!startMove[pozkey])
+        if (!startMove[indexLocal])
         {
+            indexLocal = pozkey;
             startMove[pozkey] = true;
             startPozOfHand[pozkey] = startPozOfHandInput;
         }
