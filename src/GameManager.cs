@@ -836,7 +836,7 @@ public class GameManager : MonoBehaviour
 				
 				//shake off puch text2
 				iTween.StopByName("shakescale");
-				text2.transform.position.Scale(Vector3.one);
+				text2.transform.localScale=Vector3.one;
 				
 				iTween.StopByName("shakepos");
 				text2.transform.position=new Vector3(text2_x,text2_y,text2.gameObject.transform.position.z);

@@ -32,9 +32,9 @@ public class MovingSide : MonoBehaviour {
         {
             if (gameObject.transform.eulerAngles.z > angleRight_limit)
             {
-                // The distance is negative here, so from 180 the step is 0.1 - 10/16 = -0.525.
+                // The distance is negative here, so from 180 the step is -0.1 - 10/16 = -0.725.
                 // eulerAngles reads 0–360, so limits near 180 avoid wraparound.
-                gameObject.transform.eulerAngles = new Vector3(0, 0, (gameObject.transform.eulerAngles.z + (0.1f + (angleRight_limit - gameObject.transform.eulerAngles.z) / anglespeed)));
+                gameObject.transform.eulerAngles = new Vector3(0, 0, (gameObject.transform.eulerAngles.z + (-0.1f + (angleRight_limit - gameObject.transform.eulerAngles.z) / anglespeed)));
             }
         }
     }
