@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class Button : MonoBehaviour {
 
-	public static Button what = null;
+	public static Button instance = null;
 	// Use this for initialization
 	void Awake () {
-	  what = this;
+	  instance = this;
 	
 	}
 	

@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class GameOverButtonsMenager : MonoBehaviour
 {
-public static GameOverButtonsMenager what=null;
+public static GameOverButtonsMenager instance=null;
 
 	private void Awake()
 	{
-		what=this;
+		instance=this;
 	}
 
 	// Use this for initialization

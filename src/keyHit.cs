@@ -26,12 +26,12 @@ public class keyHit : MonoBehaviour
         SoundManager.instanc.sfx_mouseclick2.Play();
         if (GameManager.instanc.gameOverButtonIsActive == true)
         {
-            GameOverButtonsMenager.what.ProcesClick(keyName);
+            GameOverButtonsMenager.instance.ProcesClick(keyName);
         }
 
         if (keyName == "pause")
         {
-            GameOverButtonsMenager.what.ProcesClick(keyName);
+            GameOverButtonsMenager.instance.ProcesClick(keyName);
         }
 
     }
