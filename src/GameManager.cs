@@ -975,10 +975,10 @@ public class GameManager : MonoBehaviour
 			PauseGroup.SetActive(false);
 			// Touch input comes back after a short wait, so the tap that pressed resume is not
 			// also read as a game tap.
-			StartCoroutine(WaitAndPrint(0.1f));
+			StartCoroutine(WaitAndEnableTouchInput(0.1f));
 		}
 
-		IEnumerator WaitAndPrint(float waitTime)
+		IEnumerator WaitAndEnableTouchInput(float waitTime)
 		{
 			yield return new WaitForSeconds(waitTime);
 			touchInput.SetActive(true);
