@@ -900,9 +900,9 @@ public class GameManager : MonoBehaviour
 		/// </summary>
 		void SaveLongestText(string mytext,int sharcount,float score)
 		{
-			int firstOut=PlayerPrefs.GetInt("charnumber",0);
+			int savedCharnumber=PlayerPrefs.GetInt("charnumber",0);
 			
-			if(firstOut<sharcount)
+			if(savedCharnumber<sharcount)
 			{
 				
 				PlayerPrefs.SetInt("charnumber",sharcount);
