@@ -805,7 +805,7 @@ public class GameManager : MonoBehaviour
 			{
 				allCharactersOnLine--;
 			
-				if(text.text[0].ToString()=="[")
+				if(text.text[0]=='[')
 				{
 					text.text=text.text.Substring(12);
 				}
@@ -848,19 +848,19 @@ public class GameManager : MonoBehaviour
 				//tip player 
 				if(correct_count<=3)
 				{
-					text4.text=easyTips[Random.Range(0,easyTips.Length)].ToString();
+					text4.text=easyTips[Random.Range(0,easyTips.Length)];
 				}
 				else if(correct_count>3 && correct_count<10)
 				{
-					text4.text=mediumTips[Random.Range(0,mediumTips.Length)].ToString();
+					text4.text=mediumTips[Random.Range(0,mediumTips.Length)];
 				}
 				else if(correct_count>=10 && correct_count<300)
 				{
-					text4.text=hardTips[Random.Range(0,hardTips.Length)].ToString();
+					text4.text=hardTips[Random.Range(0,hardTips.Length)];
 				}
 				else
 				{
-					text4.text=extremeTips[Random.Range(0,extremeTips.Length)].ToString();
+					text4.text=extremeTips[Random.Range(0,extremeTips.Length)];
 				}
 			
 				// Example: 12 correct and 3 wrong give 12*10 - 3*5 = 105.
@@ -913,7 +913,7 @@ public class GameManager : MonoBehaviour
 			
 			// Goes through the score's string form; it parses only while the float prints as a
 			// whole number.
-			PlayerPrefs.SetInt("lastGameScore",int.Parse((string.Empty+score)));
+			PlayerPrefs.SetInt("lastGameScore",int.Parse(string.Empty+score));
 			iOSGameCenter.PostScore(sharcount);
 			
 
